@@ -4,6 +4,7 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
+using AndroidLib;
 using CDRLib.Shared;
 using System;
 using System.IO;
@@ -73,9 +74,9 @@ namespace Mobile_Tower_Cell_ID_Info
                     Index2 = -1;
                 }
 
-                // A valid saved path skips the search. Otherwise FolderTools.Find looks for the
+                // A valid saved path skips the search. Otherwise PathInfo.Find looks for the
                 // folder and overwrites DatabasePath.
-                if (!IsDatabasePath(DatabasePath) && !FolderTools.Find(this, "Cell ID Database", IsDatabasePath, out DatabasePath))
+                if (!IsDatabasePath(DatabasePath) && !PathInfo.Find(Constants.DATABASE_FOLDER_NAMES, IsDatabasePath, out DatabasePath))
                     ShowDatabaseError();
             }
             catch
@@ -226,7 +227,7 @@ namespace Mobile_Tower_Cell_ID_Info
             }
 
             Global.Circle = Circle.CircleNameAndroid(circle);
-            Global.Operator = Operator.Name(@operator);
+            Global.Operator = Operator.OperatorNameAndroid(@operator);
             Global.Release = release;
             Global.FileName = fileName;
             // MCC 404 and MNC 45 give "404-45-", which DataActivity puts before each CID.
