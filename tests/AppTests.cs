@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using Android.Runtime;
+using Android.Widget;
 using Mobile_Tower_Cell_ID_Info;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -168,6 +169,26 @@ public class AppTests
         Assert.Contains("Enter Cell ID.", Touch("ok", "type txtCid", "tap btnSearch"));
         screen = Touch("ok", "type txtCid 1a2b3c4", "tap btnSearch");
         Assert.Contains(release == "2403" ? "CGI: 405-854-001A2B3C4 (5G)" : "CGI: 405-854-1A2B3C4 (4G)", screen);
+    }
+
+    [Fact]
+    public void Menu_HandsOnTheResult()
+    {
+        Database("Cell ID Database", "2403", (KA, VODAFONE));
+        Launch();
+        Touch($"pick spCircle {KA}", $"pick spOperator {VODAFONE}", "tap btnNext", "type txtCid 56789", "tap btnSearch");
+        var result = Device.Current.FindViewById<TextView>(Resource.Id.txtResult).Text;
+        Assert.Contains("404-86-1234-56789", result);
+        string Shown(string indent) => result.Replace("\n", "\n" + indent);
+
+        var screen = Touch("menu Copy Details");
+        Assert.Contains("clipboard: " + Shown("  "), screen);
+        Assert.Contains("toast: Details copied.", screen);
+        Assert.Contains("handed on: android.intent.action.SEND to com.whatsapp as text/plain\n" +
+            "  android.intent.extra.TEXT: " + Shown("  "), Touch("menu WhatsApp"));
+        Assert.Contains("handed on: android.intent.action.CHOOSER\n  android.intent.extra.TITLE: Share\n" +
+            "  android.intent.extra.INTENT: android.intent.action.SEND as text/plain\n" +
+            "    android.intent.extra.TEXT: " + Shown("    "), Touch("menu Share"));
     }
 
     [Fact]

@@ -417,6 +417,27 @@ namespace Mobile_Tower_Cell_ID_Info
             return true;
         }
 
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            switch (item.ItemId)
+            {
+                case Opt_Copy:
+                    var clipboard = (ClipboardManager)GetSystemService(Context.ClipboardService);
+                    clipboard.PrimaryClip = ClipData.NewPlainText("Cell ID Info", txtResult.Text);
+                    MessageTools.ShowToastShort(this, "Details copied.");
+                    return true;
+                case Opt_WhatsApp:
+                    StartActivity(GetSendIntent().SetPackage("com.whatsapp"));
+                    return true;
+                case Opt_Share:
+                    StartActivity(Intent.CreateChooser(GetSendIntent(), "Share"));
+                    return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
+        private Intent GetSendIntent() => new Intent(Intent.ActionSend).SetType("text/plain").PutExtra(Intent.ExtraText, txtResult.Text);
+
         private async void btnSearch_Click(object sender, EventArgs e)
         {
             ((Android.Views.InputMethods.InputMethodManager)GetSystemService(Context.InputMethodService)).HideSoftInputFromWindow(txtCid.WindowToken, 0);

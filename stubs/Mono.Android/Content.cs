@@ -14,18 +14,27 @@ namespace Android.Content
     public class Context : Java.Lang.Object
     {
         public const string InputMethodService = "input_method";
+        public const string ClipboardService = "clipboard";
 
         public AssetManager Assets { get; } = new AssetManager();
 
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) =>
             new SharedPreferences(Path.Combine(Device.Folder, "data", Device.Package, "shared_prefs", name + ".xml"));
 
-        public object GetSystemService(string name) => name == InputMethodService ? new InputMethodManager() : null;
+        public object GetSystemService(string name) =>
+            name == InputMethodService ? new InputMethodManager() : name == ClipboardService ? new ClipboardManager() : (object)null;
 
         /// <summary>
-        /// An intent naming an activity starts it once the current handler has returned.
+        /// An intent naming an activity starts it once the current handler has returned; any
+        /// other is handed on to the app that takes it, and the screen shows what that app receives.
         /// </summary>
-        public void StartActivity(Intent intent) => Device.Post(() => Device.Start(intent.Component));
+        public void StartActivity(Intent intent)
+        {
+            if (intent.Component != null)
+                Device.Post(() => Device.Start(intent.Component));
+            else
+                Device.HandedOn.Add(intent);
+        }
 
         public Java.IO.File[] GetExternalFilesDirs(string type)
         {
@@ -48,16 +57,70 @@ namespace Android.Content
 
     public class Intent : Java.Lang.Object
     {
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ExtraText = "android.intent.extra.TEXT";
+
         internal readonly Type Component;
+        readonly string action;
+        readonly Dictionary<string, object> extras = new Dictionary<string, object>();
+        string type, package;
         ActivityFlags flags;
 
         public Intent(Context packageContext, Type type) => Component = type;
+        public Intent(string action) => this.action = action;
 
         public Intent AddFlags(ActivityFlags flags)
         {
             this.flags |= flags;
             return this;
         }
+
+        public Intent SetType(string type)
+        {
+            this.type = type;
+            return this;
+        }
+
+        public Intent SetPackage(string packageName)
+        {
+            package = packageName;
+            return this;
+        }
+
+        public Intent PutExtra(string name, string value)
+        {
+            extras[name] = value;
+            return this;
+        }
+
+        public static Intent CreateChooser(Intent target, string title)
+        {
+            var chooser = new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.TITLE", title);
+            chooser.extras["android.intent.extra.INTENT"] = target;
+            return chooser;
+        }
+
+        internal string Describe() => action + (package == null ? "" : " to " + package) + (type == null ? "" : " as " + type) +
+            string.Concat(extras.Select(e => ("\n" + e.Key + ": " + ((e.Value as Intent)?.Describe() ?? e.Value)).Replace("\n", "\n  ")));
+    }
+
+    public class ClipboardManager : Java.Lang.Object
+    {
+        /// <summary>
+        /// One clipboard for the whole device, kept until something else is put on it.
+        /// </summary>
+        public ClipData PrimaryClip
+        {
+            get => Device.Clip;
+            set => Device.Clip = value;
+        }
+    }
+
+    public class ClipData : Java.Lang.Object
+    {
+        internal string Label, Text;
+
+        public static ClipData NewPlainText(string label, string text) => new ClipData { Label = label, Text = text };
     }
 
     public class DialogClickEventArgs : EventArgs

@@ -29,6 +29,8 @@ namespace Android.Runtime
         internal static readonly List<Activity> Activities = new List<Activity>();
         internal static readonly List<Dialog> Dialogs = new List<Dialog>();
         internal static readonly List<string> Toasts = new List<string>();
+        internal static readonly List<Intent> HandedOn = new List<Intent>();
+        internal static ClipData Clip;
         internal static bool InBackground;
 
         public static Assembly App { get; private set; }
@@ -54,6 +56,8 @@ namespace Android.Runtime
             Activities.Clear();
             Dialogs.Clear();
             Toasts.Clear();
+            HandedOn.Clear();
+            Clip = null;
             InBackground = false;
             var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Run(() => Start(launcher));
@@ -136,8 +140,8 @@ namespace Android.Runtime
         }
 
         /// <summary>
-        /// What the screen shows: each view by id, the menu, dialogs, and the toasts and what other
-        /// apps received since the last look.
+        /// What the screen shows: each view by id, the menu, dialogs, the clipboard, and the toasts
+        /// and what other apps received since the last look.
         /// </summary>
         public static string Screen()
         {
@@ -158,6 +162,11 @@ namespace Android.Runtime
             foreach (var toast in Toasts)
                 screen.AppendLine("toast: " + toast);
             Toasts.Clear();
+            if (Clip != null)
+                screen.AppendLine(("clipboard: " + Clip.Text).Replace("\n", "\n  "));
+            foreach (var intent in HandedOn)
+                screen.AppendLine("handed on: " + intent.Describe());
+            HandedOn.Clear();
             return screen.ToString();
         }
 
