@@ -12,9 +12,11 @@ using Xunit;
 /// <summary>
 /// The rules that AndroidLib's calls rest on, grouped by class.
 /// </summary>
-public class SqliteToolsTests
+public class SqliteToolsTests : IDisposable
 {
     readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+
+    public void Dispose() => File.Delete(file);
 
     void Create(string sql)
     {
@@ -58,8 +60,11 @@ public class PathInfoTests : IDisposable
     readonly string name = "PathInfoTest-" + Guid.NewGuid();
     readonly List<string> made = new List<string>();
 
-    public PathInfoTests() =>
+    public PathInfoTests()
+    {
         Environment.SetEnvironmentVariable("ANDROID_DEVICE", Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid()));
+        made.Add(Device.Folder);
+    }
 
     string Folder(string mount, string folderName)
     {

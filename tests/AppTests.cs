@@ -12,17 +12,23 @@ using Xunit;
 /// <summary>
 /// The app's jobs, started and touched as the Device does, on device folders made here.
 /// </summary>
-public class AppTests
+public class AppTests : IDisposable
 {
     const int KA = 10, AP = 1, VODAFONE = 13, JIO = 16;
 
+    readonly string device = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid());
     readonly string sdcard;
 
     public AppTests()
     {
-        var device = Path.Combine(Path.GetTempPath(), "device-" + Guid.NewGuid());
         Environment.SetEnvironmentVariable("ANDROID_DEVICE", device);
         sdcard = Path.Combine(device, "sdcard");
+    }
+
+    public void Dispose()
+    {
+        SqliteConnection.ClearAllPools();
+        Directory.Delete(device, true);
     }
 
     /// <summary>
