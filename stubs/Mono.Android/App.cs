@@ -60,7 +60,7 @@ namespace Android.App
         public void Show() => Device.Dialogs.Add(this);
         public void Dismiss() => Device.Dialogs.Remove(this);
 
-        internal virtual string Describe() => Title + "\n  " + Message.Replace("\n", "\n  ");
+        internal virtual string Describe() => Title + "\n" + Message;
     }
 
     public class AlertDialog : Dialog
@@ -70,7 +70,7 @@ namespace Android.App
 
         internal AlertDialog(Context context) : base(context) { }
 
-        internal override string Describe() => base.Describe() + (Button == null ? "" : "\n  [" + Button + "]");
+        internal override string Describe() => base.Describe() + (Button == null ? "" : "\n[" + Button + "]");
 
         public class Builder : Java.Lang.Object
         {

@@ -101,7 +101,7 @@ namespace Android.Content
         }
 
         internal string Describe() => action + (package == null ? "" : " to " + package) + (type == null ? "" : " as " + type) +
-            string.Concat(extras.Select(e => ("\n" + e.Key + ": " + ((e.Value as Intent)?.Describe() ?? e.Value)).Replace("\n", "\n  ")));
+            string.Concat(extras.Select(e => "\n" + e.Key + ": " + ((e.Value as Intent)?.Describe().Replace("\n", "\n  ") ?? e.Value)));
     }
 
     public class ClipboardManager : Java.Lang.Object

@@ -146,26 +146,28 @@ namespace Android.Runtime
         public static string Screen()
         {
             var screen = new StringBuilder();
+            // Each entry's further lines are indented under its first.
+            void Show(string entry) => screen.AppendLine(entry.Replace("\n", "\n  "));
             var activity = Current;
             if (activity == null)
-                screen.AppendLine("(home screen: the app is closed)");
+                Show("(home screen: the app is closed)");
             else
             {
-                screen.AppendLine("== " + activity.GetType().GetCustomAttribute<ActivityAttribute>()?.Label + " ==");
+                Show("== " + activity.GetType().GetCustomAttribute<ActivityAttribute>()?.Label + " ==");
                 foreach (var view in Views(activity.Content).Where(v => v.Name != null))
-                    screen.AppendLine(view.Name + ": " + view.Describe() + (view.Enabled ? "" : " (disabled)"));
+                    Show(view.Name + ": " + view.Describe() + (view.Enabled ? "" : " (disabled)"));
                 if (activity.OptionsMenu != null)
-                    screen.AppendLine("menu: " + string.Join(" | ", activity.OptionsMenu.Items.Select(i => i.Title)));
+                    Show("menu: " + string.Join(" | ", activity.OptionsMenu.Items.Select(i => i.Title)));
             }
             foreach (var dialog in Dialogs)
-                screen.AppendLine("dialog: " + dialog.Describe());
+                Show("dialog: " + dialog.Describe());
             foreach (var toast in Toasts)
-                screen.AppendLine("toast: " + toast);
+                Show("toast: " + toast);
             Toasts.Clear();
             if (Clip != null)
-                screen.AppendLine(("clipboard: " + Clip.Text).Replace("\n", "\n  "));
+                Show("clipboard: " + Clip.Text);
             foreach (var intent in HandedOn)
-                screen.AppendLine("handed on: " + intent.Describe());
+                Show("handed on: " + intent.Describe());
             HandedOn.Clear();
             return screen.ToString();
         }

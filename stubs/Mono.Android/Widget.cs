@@ -21,7 +21,7 @@ namespace Android.Widget
         public string Text { get; set; } = "";
         public InputTypes InputType { get; set; }
 
-        internal override string Describe() => Text.Replace("\n", "\n  ");
+        internal override string Describe() => Text;
     }
 
     public class EditText : TextView
