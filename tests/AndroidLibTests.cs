@@ -36,7 +36,7 @@ public class SqliteToolsTests : IDisposable
     }
 
     [Fact]
-    public void TableNames_LeaveOutSqliteSequence_AndNameTablesEvenWithBrackets()
+    public void TableNames_LeaveOutSqliteSequence_AndNameTablesEvenWithBracketsOrSelect()
     {
         Create("CREATE TABLE \"Odd] [Name\" (Id INTEGER PRIMARY KEY AUTOINCREMENT); INSERT INTO \"Odd] [Name\" DEFAULT VALUES; INSERT INTO \"Odd] [Name\" DEFAULT VALUES");
         Assert.True(SqliteTools.GetTableNamesFromFile(file, out var names));
@@ -44,6 +44,10 @@ public class SqliteToolsTests : IDisposable
         var rows = 0;
         Assert.True(SqliteTools.FileAction(file, names[0], t => rows = t.Rows.Count));
         Assert.Equal(2, rows);
+
+        Create("CREATE TABLE UserSelections (Id INT); INSERT INTO UserSelections VALUES (1)");
+        Assert.True(SqliteTools.FileAction(file, "UserSelections", t => rows = t.Rows.Count));
+        Assert.Equal(1, rows);
     }
 
     [Fact]

@@ -38,10 +38,10 @@ namespace AndroidLib
         public static bool GetTableFromConnection(SqliteConnection connection, //open connection
             string commandTextOrTableName, out DataTable dataTable)
         {
-            // Any text without "SELECT" anywhere is taken as a table name, wrapped in double quotes
-            // with '"' doubled so names with spaces, brackets or quotes still work (SQLite has no
-            // escape inside brackets).
-            if (commandTextOrTableName.IndexOf("SELECT", StringComparison.OrdinalIgnoreCase) == -1)
+            // Any text that does not start with "SELECT" is taken as a table name, wrapped in double
+            // quotes with '"' doubled so names with spaces, brackets or quotes still work (SQLite has
+            // no escape inside brackets).
+            if (!commandTextOrTableName.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
                 commandTextOrTableName = $"SELECT * FROM \"{commandTextOrTableName.Replace("\"", "\"\"")}\"";
             try
             {
