@@ -45,8 +45,8 @@ public class SqliteToolsTests : IDisposable
         Assert.True(SqliteTools.FileAction(file, names[0], t => rows = t.Rows.Count));
         Assert.Equal(2, rows);
 
-        Create("CREATE TABLE UserSelections (Id INT); INSERT INTO UserSelections VALUES (1)");
-        Assert.True(SqliteTools.FileAction(file, "UserSelections", t => rows = t.Rows.Count));
+        Create("CREATE TABLE Selections (Id INT); INSERT INTO Selections VALUES (1)");
+        Assert.True(SqliteTools.FileAction(file, "Selections", t => rows = t.Rows.Count));
         Assert.Equal(1, rows);
     }
 

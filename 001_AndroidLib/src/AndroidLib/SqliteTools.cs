@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace AndroidLib
@@ -38,10 +39,10 @@ namespace AndroidLib
         public static bool GetTableFromConnection(SqliteConnection connection, //open connection
             string commandTextOrTableName, out DataTable dataTable)
         {
-            // Any text that does not start with "SELECT" is taken as a table name, wrapped in double
-            // quotes with '"' doubled so names with spaces, brackets or quotes still work (SQLite has
-            // no escape inside brackets).
-            if (!commandTextOrTableName.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
+            // Any text that does not start with the word "SELECT" is taken as a table name, wrapped
+            // in double quotes with '"' doubled so names with spaces, brackets or quotes still work
+            // (SQLite has no escape inside brackets).
+            if (!Regex.IsMatch(commandTextOrTableName, @"^\s*SELECT\b", RegexOptions.IgnoreCase))
                 commandTextOrTableName = $"SELECT * FROM \"{commandTextOrTableName.Replace("\"", "\"\"")}\"";
             try
             {
