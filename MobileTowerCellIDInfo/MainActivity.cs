@@ -33,7 +33,7 @@ namespace Mobile_Tower_Cell_ID_Info
             MessageTools.SetTitle("Mobile Tower Cell-ID Info");
             SetContentView(Resource.Layout.main);
 
-            var t= GetExternalFilesDirs(null);
+            GetExternalFilesDirs(null);
 
             Initialize();
         }
@@ -352,7 +352,7 @@ namespace Mobile_Tower_Cell_ID_Info
             {
                 return path != "" &&
                     Directory.Exists(path) &&
-                    File.Exists(Path.Combine(Path.Combine(path, "Checksum.txt"))) &&
+                    File.Exists(Path.Combine(path, "Checksum.txt")) &&
                     Directory.EnumerateFiles(path, "*.db").Any();
             }
             catch (Exception ex)
@@ -547,7 +547,7 @@ namespace Mobile_Tower_Cell_ID_Info
                 if (lat != 0 && lon != 0)
                     sb.AppendFormat("https://maps.google.com/maps?q={0},{1}\n\n", lat, lon);
 
-                sb.AppendFormat("...\n\n");
+                sb.Append("...\n\n");
             }
             return sb.ToString();
         }
