@@ -30,7 +30,7 @@ namespace Mobile_Tower_Cell_ID_Info
         {
             base.OnCreate(bundle);
             // Set before any dialog so that every MessageTools dialog uses this title.
-            MessageTools.SetTitle("Mobile Tower Cell-ID Info");
+            MessageTools.SetTitle(Constants.APP_NAME);
             SetContentView(Resource.Layout.main);
 
             GetExternalFilesDirs(null);
@@ -317,27 +317,27 @@ namespace Mobile_Tower_Cell_ID_Info
         {
             // Stored values are read only if something was saved. On first run the fields keep
             // their defaults, including an empty path.
-            using (var prefs = Application.Context.GetSharedPreferences("Mobile Tower Cell-ID Info", FileCreationMode.Private))
+            using (var prefs = Application.Context.GetSharedPreferences(Constants.APP_NAME, FileCreationMode.Private))
             {
                 if (prefs.All != null && prefs.All.Count != 0)
                 {
-                    IsMccMnc = prefs.GetBoolean("isMccMnc", false);
-                    Index1 = prefs.GetInt("index1", 0);
-                    Index2 = prefs.GetInt("index2", 0);
-                    DatabasePath = prefs.GetString("path", "");
+                    IsMccMnc = prefs.GetBoolean(Constants.PREF_MCC_MNC, false);
+                    Index1 = prefs.GetInt(Constants.PREF_CIRCLE_MCC, 0);
+                    Index2 = prefs.GetInt(Constants.PREF_OPERATOR_MNC, 0);
+                    DatabasePath = prefs.GetString(Constants.PREF_PATH, "");
                 }
             }
         }
 
         private void SavePreferences()
         {
-            using (var prefs = Application.Context.GetSharedPreferences("Mobile Tower Cell-ID Info", FileCreationMode.Private))
+            using (var prefs = Application.Context.GetSharedPreferences(Constants.APP_NAME, FileCreationMode.Private))
             using (var prefsEditor = prefs.Edit())
             {
-                prefsEditor.PutBoolean("isMccMnc", cbMccMnc.Checked);
-                prefsEditor.PutInt("index1", spCircle.SelectedItemPosition);
-                prefsEditor.PutInt("index2", spOperator.SelectedItemPosition);
-                prefsEditor.PutString("path", DatabasePath);
+                prefsEditor.PutBoolean(Constants.PREF_MCC_MNC, cbMccMnc.Checked);
+                prefsEditor.PutInt(Constants.PREF_CIRCLE_MCC, spCircle.SelectedItemPosition);
+                prefsEditor.PutInt(Constants.PREF_OPERATOR_MNC, spOperator.SelectedItemPosition);
+                prefsEditor.PutString(Constants.PREF_PATH, DatabasePath);
                 prefsEditor.Commit();
             }
         }
