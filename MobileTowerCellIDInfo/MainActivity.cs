@@ -21,7 +21,7 @@ namespace Mobile_Tower_Cell_ID_Info
         ArrayAdapter<string> CircleAdapter, OperatorAdapter;
         Button btnNext;
         bool IsMccMnc;
-        int Index1, Index2;
+        int CircleMccIndex, OperatorMncIndex;
         string DatabasePath = "";
         const int Opt_Exit = 1;
         const int REQUEST_CODE_ASK_PERMISSIONS = 1;
@@ -57,21 +57,21 @@ namespace Mobile_Tower_Cell_ID_Info
                 btnNext.Click += btnNext_Click;
 
                 LoadPreferences();
-                // Checking the box fires CheckedChange, which swaps in the MCC list, so Index1
-                // then selects an MCC. Index2 stays set until OnMccSelected has rebuilt the MNC
-                // list and applied it.
+                // Checking the box fires CheckedChange, which swaps in the MCC list, so
+                // CircleMccIndex then selects an MCC. OperatorMncIndex stays set until OnMccSelected
+                // has rebuilt the MNC list and applied it.
                 if (IsMccMnc)
                 {
                     cbMccMnc.Checked = true;
-                    spCircle.SetSelection(Index1);
+                    spCircle.SetSelection(CircleMccIndex);
                 }
                 else
                 {
-                    spCircle.SetSelection(Index1);
-                    spOperator.SetSelection(Index2);
+                    spCircle.SetSelection(CircleMccIndex);
+                    spOperator.SetSelection(OperatorMncIndex);
                     // Cleared so that OnMccSelected never applies a circle-mode operator position
                     // to an MNC list.
-                    Index2 = -1;
+                    OperatorMncIndex = -1;
                 }
 
                 // A valid saved path skips the search. Otherwise PathInfo.Find looks for the
@@ -149,12 +149,12 @@ namespace Mobile_Tower_Cell_ID_Info
                     lstMncs.Add(network.Mnc);
             }
             spOperator.Adapter = new ArrayAdapter<int>(this, Android.Resource.Layout.SimpleSpinnerItem, lstMncs);
-            // Index2 is not -1 only on the first MCC selection after launch, when it restores the
-            // saved MNC position.
-            if (Index2 != -1)
+            // OperatorMncIndex is not -1 only on the first MCC selection after launch, when it
+            // restores the saved MNC position.
+            if (OperatorMncIndex != -1)
             {
-                spOperator.SetSelection(Index2);
-                Index2 = -1;
+                spOperator.SetSelection(OperatorMncIndex);
+                OperatorMncIndex = -1;
             }
         }
 
@@ -171,9 +171,9 @@ namespace Mobile_Tower_Cell_ID_Info
             {
                 mcc = (int)spCircle.SelectedItem;
                 mnc = (int)spOperator.SelectedItem;
-                NetworkManager.TryGetValueFromMccMnc(mcc, mnc, out var i);
-                circle = i.Circle;
-                @operator = i.Operator;
+                NetworkManager.TryGetValueFromMccMnc(mcc, mnc, out var network);
+                circle = network.Circle;
+                @operator = network.Operator;
             }
             else
             {
@@ -191,10 +191,10 @@ namespace Mobile_Tower_Cell_ID_Info
                     return;
                 }
 
-                if (NetworkManager.TryGetValueFromCircleOperator(circle, @operator, out var i))
+                if (NetworkManager.TryGetValueFromCircleOperator(circle, @operator, out var network))
                 {
-                    mcc = i.Mcc;
-                    mnc = i.Mnc;
+                    mcc = network.Mcc;
+                    mnc = network.Mnc;
                 }
                 else
                 {
@@ -322,8 +322,8 @@ namespace Mobile_Tower_Cell_ID_Info
                 if (prefs.All != null && prefs.All.Count != 0)
                 {
                     IsMccMnc = prefs.GetBoolean(Constants.PREF_MCC_MNC, false);
-                    Index1 = prefs.GetInt(Constants.PREF_CIRCLE_MCC, 0);
-                    Index2 = prefs.GetInt(Constants.PREF_OPERATOR_MNC, 0);
+                    CircleMccIndex = prefs.GetInt(Constants.PREF_CIRCLE_MCC, 0);
+                    OperatorMncIndex = prefs.GetInt(Constants.PREF_OPERATOR_MNC, 0);
                     DatabasePath = prefs.GetString(Constants.PREF_PATH, "");
                 }
             }
