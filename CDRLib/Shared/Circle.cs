@@ -619,9 +619,9 @@ namespace CDRLib.Shared
             // gives 405825; the factor of 1000 keeps two- and three-digit codes apart.
             // ToDictionary throws at type load if two rows share a key.
             DictMccMnc = System.Linq.Enumerable.ToDictionary(Networks, n => n.Mcc * 1000 + n.Mnc);
-            // Key is circle * 100 + operator, safe while operators stay below 100. A circle may
-            // hold one operator under several codes (Delhi Reliance has both a 404 and a 405 entry
-            // would clash), so any duplicate pair in the list makes this throw during static
+            // Key is circle * 100 + operator, safe while operators stay below 100. Each circle
+            // holds an operator under one code only: a duplicate pair in the list (a 404 and a 405
+            // entry for the same circle and operator, say) makes this throw during static
             // construction.
             DictCircleOperator = System.Linq.Enumerable.ToDictionary(Networks, n => n.Circle * 100 + n.Operator);
         }
